@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+using System.Collections.Generic;
+
+namespace QuareFen.Translation
+{
+	[JsonObject(MemberSerialization.OptIn)]
+	internal class MicrosftSupportedLanguages
+	{
+		[JsonProperty("translation")]
+		public Dictionary<string, MicrosoftSupportedLanguage> LangTwoLetterCodeToLangInfoMap { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace QuareFen.Translation
+{
+    public static class Constants
+    {
+        public const string? AutoDetectLanguage = null;
+    }
+}

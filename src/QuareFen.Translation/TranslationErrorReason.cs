@@ -1,0 +1,11 @@
+namespace QuareFen.Translation
+{
+    public enum TranslationErrorReason
+    {
+        HardWordLimitReachedError,
+        FileSizeTooLargeError,
+        DocumentIsProtected,
+        ServerError,
+        ClientError
+    }
+}
