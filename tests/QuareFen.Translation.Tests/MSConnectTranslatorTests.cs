@@ -57,7 +57,7 @@ namespace QuareFen.Translation.Tests
         }
 
         [Fact]
-        public async Task ListsSupportedLanguagesOnceEach()
+        public async Task ListsSupportedLanguagesOncePerExtension()
         {
             var translator = CreateTranslator();
 
@@ -67,6 +67,7 @@ namespace QuareFen.Translation.Tests
             Assert.Contains(documentLanguages, language => language.ISOCode == "de" && language.LanguageName == "German");
             Assert.Equal(documentLanguages, textLanguages);
             Assert.Same(documentLanguages, await translator.GetSupportedDocumentLanguagesAsync(null, null, "txt", default));
+            Assert.Empty(await translator.GetSupportedDocumentLanguagesAsync(null, null, "pdf", default));
             Assert.Same(textLanguages, await translator.GetSupportedTextLanguagesAsync(default));
         }
 

@@ -15,7 +15,7 @@ namespace QuareFen.Translation
 {
 	public class MSConnectTranslator : ITranslator
 	{
-		private List<SupportedLanguage> documentSupportedLanguages;
+		private readonly Dictionary<(string, string), List<SupportedLanguage>> documentSupportedLanguages = new Dictionary<(string, string), List<SupportedLanguage>>();
 		private List<SupportedLanguage> textSupportedLanguages;
 		private int? textTranslationCharsLimit;
 
@@ -31,16 +31,17 @@ namespace QuareFen.Translation
 
 		public async Task<IEnumerable<SupportedLanguage>> GetSupportedDocumentLanguagesAsync(string account, string token, string sourceExtension, CancellationToken ct)
 		{
-			if (documentSupportedLanguages != null)
+			if (documentSupportedLanguages.TryGetValue((account, sourceExtension), out var cachedLanguages))
 			{
-				return documentSupportedLanguages;
+				return cachedLanguages;
 			}
 
 			var langsDictionary = await ListDocumentTargetLanguages(account, token, sourceExtension, ct);
 
-			documentSupportedLanguages = langsDictionary.Select(kvp => new SupportedLanguage(kvp.Key, kvp.Value)).ToList();
+			var languages = langsDictionary.Select(kvp => new SupportedLanguage(kvp.Key, kvp.Value)).ToList();
+			documentSupportedLanguages[(account, sourceExtension)] = languages;
 
-			return documentSupportedLanguages;
+			return languages;
 		}
 
 		public async Task<IEnumerable<SupportedLanguage>> GetSupportedTextLanguagesAsync(CancellationToken ct)
