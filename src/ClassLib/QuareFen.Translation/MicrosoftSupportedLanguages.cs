@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace QuareFen.Translation
 {
 	[JsonObject(MemberSerialization.OptIn)]
-	internal class MicrosftSupportedLanguages
+	internal class MicrosoftSupportedLanguages
 	{
 		[JsonProperty("translation")]
 		public Dictionary<string, MicrosoftSupportedLanguage> LangTwoLetterCodeToLangInfoMap { get; set; }
