@@ -163,7 +163,7 @@ namespace QuareFen.Translation
 
 		public async Task<IList<string>> TranslateTextAsync(string account, string token, IList<string> text, TranslateTextType textType, CancellationToken cancellationToken, string targetLanguageCode, string sourceLanguageCode = null)
 		{
-			var textTranlsationRequest = new TextTranslationRequest()
+			var textTranslationRequest = new TextTranslationRequest()
 			{
 				SrcLang = string.IsNullOrEmpty(sourceLanguageCode) ? null : sourceLanguageCode,
 				TargetLang = targetLanguageCode,
@@ -171,7 +171,7 @@ namespace QuareFen.Translation
 				Type = textType
 			};
 
-			TextTranslationResponse translationResponse = await TranslateText(account, token, textTranlsationRequest, cancellationToken);
+			TextTranslationResponse translationResponse = await TranslateText(account, token, textTranslationRequest, cancellationToken);
 
 			if (translationResponse.Error != TranslationError.Unknown)
 			{
@@ -262,21 +262,15 @@ namespace QuareFen.Translation
 		private async Task<IDictionary<string, string>> ListDocumentTargetLanguages(
 			string account, string token, string sourceExtension, CancellationToken ct)
 		{
-			IDictionary<string, string> langsDictionary;
-
 			if (!string.IsNullOrEmpty(account) && !string.IsNullOrEmpty(token))
-				langsDictionary = await translation.ListDocumentTargetLanguages(account, token, sourceExtension, ct);
+				return await translation.ListDocumentTargetLanguages(account, token, sourceExtension, ct);
 			else
-				langsDictionary = await translation.ListDocumentTargetLanguages(sourceExtension, ct);
-
-			return langsDictionary;
+				return await translation.ListDocumentTargetLanguages(sourceExtension, ct);
 		}
 
 		private async Task<IDictionary<string, string>> ListTextTargetLanguages(CancellationToken ct)
 		{
-			var langsDictionary = await translation.ListTextTargetLanguages(ct);
-
-			return langsDictionary;
+			return await translation.ListTextTargetLanguages(ct);
 		}
 	}
 }
