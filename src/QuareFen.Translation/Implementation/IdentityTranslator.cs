@@ -1,4 +1,3 @@
-using QuareFen.Translation.Implementation;
 using OfficeSuite.MSConnect.Data.Translation;
 using System;
 using System.Collections.Generic;

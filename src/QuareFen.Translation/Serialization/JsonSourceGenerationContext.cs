@@ -1,4 +1,3 @@
-using QuareFen.Translation.Serialization;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
