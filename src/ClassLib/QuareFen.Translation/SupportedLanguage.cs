@@ -28,7 +28,7 @@ namespace QuareFen.Translation
 
 		public static SupportedLanguage CreateAutoDetectLanguage(string localizedName)
 		{
-			return new SupportedLanguage(null, localizedName);
+			return new SupportedLanguage(Constants.AutoDetectLanguage, localizedName);
 		}
 
 		public override string ToString()
